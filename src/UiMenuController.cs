@@ -70,6 +70,7 @@ public class UiMenuController : MonoBehaviour
         // Hiding this object also hides every button this script serves, so the menu cannot be
         // clicked again while loading.
         this.gameObject.SetActive(false);
+        Application.LoadLevelAsync("Game");
     }
     public void OptionsCLick()
     {
