@@ -31,6 +31,7 @@ public class Host
         Application.LoadLevel(0);
         Engine.Settle();
         Engine.Frame();
+        PrintChanges();
     }
 
     public static GameObject Find(string name) { return Engine.Objects.FirstOrDefault(o => o.name == name); }
