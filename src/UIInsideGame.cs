@@ -67,6 +67,7 @@ public class UIInsideGame : MonoBehaviour
         if(ImagePausegame.activeSelf)
         {
             Time.timeScale=1;
+            IsPaugame=false;
             ImagePausegame.SetActive(false);
         }
         else
