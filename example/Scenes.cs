@@ -86,9 +86,9 @@ public static class Scenes
         "Power", "ConNhim", "ConBo", "CayAnThit", "Power", "Orc", "ChimQua", "Obstacle", "Conheo", "CayAnThit",
         "Orc", "CayAnThit", "Orc", "ConNhim", "ConNhim", "Conheo", "ConBo", "ConNhim", "ConBo" };
 
-    /// <summary>Where the slots that show at start stand, as Spaw would place them but nearer.</summary>
-    static readonly Vector2[] startSlots = { default, new Vector2(15, -2.5f), new Vector2(27, -2.52f), default, default,
-        new Vector2(39, -2.96f), new Vector2(51, -2.01f) };
+    /// <summary>Where the first slots stand at first; those that show at start stand nearer than Spaw would place them.</summary>
+    static readonly Vector2[] startSlots = { new Vector2(45, -1), new Vector2(15, -2.5f), new Vector2(27, -2.52f),
+        new Vector2(45, -2.96f), new Vector2(45, 0), new Vector2(39, -2.96f), new Vector2(51, -2.01f), new Vector2(55, -2.271f) };
 
     static void BuildGame()
     {
@@ -198,7 +198,7 @@ public static class Scenes
     static Transform Enemy(string kind, int slot, GameObject pool, HeroController hero, GameManager manager)
     {
         var start = slot < startSlots.Length ? startSlots[slot] : default;
-        var o = Obj(kind + slot, pool, true, start.x, start.y);
+        var o = Obj(kind + slot.ToString("00"), pool, true, start.x, start.y);
         var move = o.AddComponent<ObstaclesMove>();
         move.speed = Speed;
         move.leftEdge = LeftEdge;
@@ -219,7 +219,7 @@ public static class Scenes
         if (kind == "ChimQua") Box(o, 1, 0.8f, 0, 1.4f, true);
         else Box(o, 1, 1, 0, 0.5f, true);
         var anim = o.AddComponent<Animator>();
-        var sensor = Obj("Sensor" + slot, o, true, -4, 0);
+        var sensor = Obj("Sensor" + slot.ToString("00"), o, true, -4, 0);
         if (kind != "Conheo" && kind != "ConNhim") Box(sensor, 3, 4, 0, 1.5f, true);
         switch (kind)
         {
