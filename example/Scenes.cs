@@ -104,7 +104,6 @@ public static class Scenes
         ui.SoundMute = Art("SoundMute");
         ui.MusicPlay = Art("MusicPlay");
         ui.MusicMute = Art("MusicMute");
-        ui.UiMenu = Obj("HudMenu", hud);
         ui.PanelEndGame = Obj("PanelEndGame", hud, false);
         Obj("ShareButtons", ui.PanelEndGame).AddComponent<ShareManager>();
         var help = Obj("Help", hud).AddComponent<ControlHelp>();
@@ -182,7 +181,6 @@ public static class Scenes
         manager.obstacles = enemies.ennemys.Where(e => !e.CompareTag("Power")).ToArray();
         manager.Enviroment = enviroment.enviromentArray;
         manager.PowerArray = enemies.ennemys.Where(e => e.CompareTag("Power")).Select(e => e.gameObject).ToArray();
-        manager.Ground = new GameObject[0];
         manager.Imagenuber = Obj("ImageNumber", hud, false);
         manager.Imgnumber = manager.Imagenuber.AddComponent<Image>();
         manager.ImageStart = Obj("ImageStart", hud, false);
