@@ -1,11 +1,12 @@
 /*
  * Builds Android share intents through Unity's Java bridge and opens the store page. ShareImage
- * first calls ScreenShotAndSave to capture the screen and move the capture into a fixed folder. It
- * then sends an ACTION_SEND intent carrying the file URI, the gameLink text and the subject,
+ * first runs ScreenShotAndSave to capture the screen and move the capture into the app's own folder.
+ * It then sends an ACTION_SEND intent carrying the file URI, the gameLink text and the subject,
  * started from the current Unity activity. ShareLink sends the same text and subject as plain text
  * with no attachment, and RateApp only hands the store URL to the OS.
  */
 using UnityEngine;
+using System.Collections;
 using System.IO;
 
 public class ShareManager : MonoBehaviour
@@ -19,10 +20,16 @@ public class ShareManager : MonoBehaviour
     /// Looks for the capture at persistentDataPath/fileName, creates filePath when it is missing,
     /// and moves the file there under the same name.
     /// </summary>
-    void ScreenShotAndSave(string filePath,string fileName)
+    IEnumerator ScreenShotAndSave(string filePath,string fileName)
     {
         bool isDone = false;
+        File.Delete(Path.Combine(Application.persistentDataPath, fileName));
         Application.CaptureScreenshot(fileName);
+        // The engine writes the capture at the end of the frame, so the move waits for the new file.
+        while(!File.Exists(Path.Combine(Application.persistentDataPath, fileName)))
+        {
+            yield return null;
+        }
         isDone = true;
         Debug.Log(Application.persistentDataPath);
         if (isDone)
@@ -50,10 +57,14 @@ public class ShareManager : MonoBehaviour
     }
     public void ShareImage()
     {
-        string filePath="/mnt/sdcard/ScreenShots/";
+        StartCoroutine(ShareImageAfterCapture());
+    }
+    IEnumerator ShareImageAfterCapture()
+    {
+        string filePath=Application.persistentDataPath+"/ScreenShots/";
         string fileName="Screenshot_FlappyBrid.png";
         string path=filePath+fileName;
-        ScreenShotAndSave(filePath,fileName);
+        yield return StartCoroutine(ScreenShotAndSave(filePath,fileName));
         AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
         AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");
         intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
@@ -62,7 +73,7 @@ public class ShareManager : MonoBehaviour
         intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
         intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), gameLink);
         intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"),subject);
-        intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+        intentObject.Call<AndroidJavaObject>("setType", "image/png");
         // Intents must be started from an Android activity, and UnityPlayer exposes the running
         // one in its static currentActivity field.
         AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");

@@ -24,6 +24,7 @@ namespace UnityEngine
         public static int SceneIndex;
         public static bool HasQuit;
         public static Action BeforeLoad, AfterLoad;
+        internal static Action EndOfFrame;
         internal static double now;
 
         static readonly List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
@@ -33,7 +34,7 @@ namespace UnityEngine
         static int frame = -1, building;
         static double fixedTime;
 
-        class Routine { public MonoBehaviour owner; public IEnumerator it; public int frame; public double until; }
+        class Routine { public MonoBehaviour owner; public IEnumerator it; public int frame; public double until; public Coroutine handle = new Coroutine(), waitFor; }
 
         public static void Print(string line) { Out.WriteLine(line); }
 
@@ -43,7 +44,7 @@ namespace UnityEngine
             foreach (var o in Objects) o.Destroyed();
             Objects.Clear(); kept.Clear(); scenes.Clear(); awoken.Clear(); started.Clear(); routines.Clear();
             ButtonsDown.Clear(); Physics2D.contacts.Clear();
-            now = fixedTime = 0; frame = -1; Time.timeScale = 1; HasQuit = false; pending = -1;
+            now = fixedTime = 0; frame = -1; Time.timeScale = 1; HasQuit = false; pending = -1; EndOfFrame = null;
             Application.persistentDataPath = dataPath;
         }
 
@@ -134,23 +135,32 @@ namespace UnityEngine
             foreach (var r in routines.ToList())
             {
                 if (r.owner.destroyed || !r.owner.gameObject.activeInHierarchy) routines.Remove(r);
-                else if (frame > r.frame && now + 1e-6 >= r.until && !Resume(r)) routines.Remove(r);
+                else if (frame > r.frame && now + 1e-6 >= r.until && (r.waitFor == null || r.waitFor.done) && !Resume(r)) routines.Remove(r);
             }
+            var end = EndOfFrame;
+            EndOfFrame = null;
+            end?.Invoke();
             ButtonsDown.Clear();
             Settle();
         }
 
-        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator it)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator it)
         {
             var r = new Routine { owner = owner, it = it };
             if (Resume(r)) routines.Add(r);
+            return r.handle;
         }
 
         static bool Resume(Routine r)
         {
-            if (!r.it.MoveNext()) return false;
+            if (!r.it.MoveNext())
+            {
+                r.handle.done = true;
+                return false;
+            }
             r.frame = frame;
             r.until = r.it.Current is WaitForSeconds w ? now + w.seconds : 0;
+            r.waitFor = r.it.Current as Coroutine;
             return true;
         }
 

@@ -99,7 +99,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Component
     {
-        public void StartCoroutine(IEnumerator routine) { Engine.StartCoroutine(this, routine); }
+        public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
     }
 
     public class Transform : Component
@@ -124,6 +124,12 @@ namespace UnityEngine
         {
             return parentTransform != null && (parentTransform == other || parentTransform.IsChildOf(other));
         }
+    }
+
+    /// <summary>A running coroutine; another coroutine that yields it waits until it ends.</summary>
+    public class Coroutine
+    {
+        internal bool done;
     }
 
     public class WaitForSeconds

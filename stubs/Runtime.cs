@@ -44,13 +44,16 @@ namespace UnityEngine
 
         public static void OpenURL(string url) { Engine.Print("url " + url); }
 
-        /// <summary>Writes a blank placeholder image where the engine would write the capture.</summary>
+        /// <summary>Writes a blank placeholder image where the engine would write the capture, at the end of the frame.</summary>
         public static void CaptureScreenshot(string filename)
         {
             string path = Path.Combine(persistentDataPath, filename);
-            Directory.CreateDirectory(persistentDataPath);
-            File.WriteAllBytes(path, new byte[0]);
-            Engine.Print("screenshot " + path);
+            Engine.EndOfFrame += () =>
+            {
+                Directory.CreateDirectory(persistentDataPath);
+                File.WriteAllBytes(path, new byte[0]);
+                Engine.Print("screenshot " + path);
+            };
         }
     }
 

@@ -334,12 +334,15 @@ public class JobTests : Play
     {
         StartGame();
         Run("wait 4.6");
-        string printed = Run("click ShareImage");
+        File.WriteAllText(Path.Combine(data, "Screenshot_FlappyBrid.png"), "an earlier capture");
+        string printed = Run("click ShareImage", "wait 0.1");
+        string shot = Path.Combine(data, "ScreenShots", "Screenshot_FlappyBrid.png");
         Assert.Contains("screenshot " + Path.Combine(data, "Screenshot_FlappyBrid.png"), printed);
-        Assert.True(File.Exists("/mnt/sdcard/ScreenShots/Screenshot_FlappyBrid.png"));
+        Assert.Equal(0, new FileInfo(shot).Length);
+        Assert.True(printed.IndexOf("screenshot") < printed.IndexOf("android startActivity"), "the intent waits for the capture");
         Assert.Contains("android startActivity android.content.Intent{setAction(android.content.Intent.ACTION_SEND), "
-            + "putExtra(android.content.Intent.EXTRA_STREAM, android.net.Uri.parse(file:///mnt/sdcard/ScreenShots/Screenshot_FlappyBrid.png){})", printed);
-        Assert.Contains("setType(image/jpeg)", printed);
+            + "putExtra(android.content.Intent.EXTRA_STREAM, android.net.Uri.parse(file://" + data + "/ScreenShots/Screenshot_FlappyBrid.png){})", printed);
+        Assert.Contains("setType(image/png)", printed);
         printed = Run("click ShareLink");
         Assert.Contains("setType(text/plain), putExtra(android.content.Intent.EXTRA_SUBJECT, Flap Bird Fly)", printed);
         Assert.Contains("url https://play.google.com/store/apps/details?id=com.example.flapbird", Run("click RateApp"));
