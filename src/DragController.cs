@@ -79,7 +79,6 @@ public class DragController : MonoBehaviour
     }
     public void OnPointerDown(BaseEventData eventData)
     {
-        PointerEventData _data = (PointerEventData)eventData;
 
     }
 
